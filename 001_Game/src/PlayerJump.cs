@@ -1,5 +1,6 @@
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using VikingEngine;
 
 namespace Game
@@ -78,7 +79,7 @@ namespace Game
             if (physics.Velocity.Y > 0)
                 physics.AddVelocity(Physics.Gravity * FallExtraGravity * Engine.DeltaTime);
             else if (physics.Velocity.Y < 0 && !Input.Key(JumpKeys))
-                physics.AddVelocity(Physics.Gravity * FallExtraGravity * Engine.DeltaTime);
+                physics.AddVelocity(Physics.Gravity * LowJumpExtraGravity * Engine.DeltaTime);
             
             // While sliding on a wall, gravity is partly cancelled so the slide is slower.
             if (physics.Velocity.Y > 0 && CanWallJump)

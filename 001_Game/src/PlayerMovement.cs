@@ -1,3 +1,4 @@
+using Microsoft.Xna.Framework.Input;
 using VikingEngine;
 
 namespace Game

@@ -35,7 +35,7 @@ namespace Game.Director
             EndKeyframe();
         }
 
-        public static GameObject BuildSpeechBubble(Scene scene, string gameObjectName, string sprite, Vector2 offset, SpriteEffects spriteEffect)
+        public static GameObject BuildSpeechBubble(Scene scene, string gameObjectName, string sprite, Vector2 offset = default, SpriteEffects spriteEffect = SpriteEffects.None)
         {
             GameObject blip = new GameObject();
             blip.Transform.Size = Vector2.One * 2;
