@@ -59,7 +59,7 @@ namespace Game.Tests
         [Fact]
         public void PressingIntoAWallGivesTheWallsSideAsNormal()
         {
-            Physics.Gravity = Vector2.Zero;
+            TestEngine.Run(() => Physics.Gravity = Vector2.Zero);
             try
             {
                 Block(new Vector2(3, 0));
