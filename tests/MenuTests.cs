@@ -9,7 +9,7 @@ namespace Game.Tests
 {
     public class MenuTests
     {
-        public static void Click(int x, int y)
+        internal static void Click(int x, int y)
         {
             TestEngine.Mouse = new MouseState(x, y, 0, ButtonState.Pressed, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
             TestEngine.Frames(1);
