@@ -105,5 +105,19 @@ namespace Game.Tests
             Assert.Equal(new Vector2(0, 1), block.Transform.Position);
             Assert.True(block.GetComponent<Collider>().Enabled);
         }
+
+        [Fact]
+        public void TouchingKingLeviSetsTheBackgroundCyclingThroughHues()
+        {
+            Player();
+            Add<KingLeviBuilder>(2, 0);
+            TestEngine.Activate(scene);
+            Camera camera = scene.FindObjectByName("camera").GetComponent<Camera>();
+            TestEngine.HeldKeys = new[] { Keys.Right };
+            Color before = camera.backgroundColor;
+            Assert.True(TestEngine.FramesUntil(() => camera.backgroundColor != before, 60));
+            TestEngine.Hold(45, Keys.Right);
+            Assert.True(camera.backgroundColor.G > 150);
+        }
     }
 }
