@@ -13,7 +13,7 @@ namespace Game
         public Transform Target { get; set; }
 
         /// <summary>
-        /// NaN until set, and then the camera keeps its own height.
+        /// NaN until set; while it is, the camera keeps its own height.
         /// </summary>
         public float TargetHeight { get; set; } = float.NaN;
 
