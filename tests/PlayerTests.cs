@@ -64,6 +64,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LandingGivesBackTheAirJumpForAWalkOffALedge()
+        {
+            GameObject player = Player(floorTo: 3);
+            TestEngine.Activate(scene);
+            Physics physics = player.GetComponent<Physics>();
+            PlayerJump jump = player.GetComponent<PlayerJump>();
+
+            TestEngine.Hold(1, Keys.Space);
+            TestEngine.Frames(5);
+            TestEngine.Hold(1, Keys.Space);
+            Assert.True(TestEngine.FramesUntil(() => jump.IsGrounded, 240));
+
+            TestEngine.HeldKeys = new[] { Keys.Right };
+            Assert.True(TestEngine.FramesUntil(() => !jump.IsGrounded, 240));
+            TestEngine.Hold(1, Keys.Right, Keys.Space);
+            Assert.True(physics.Velocity.Y < -5);
+        }
+
+        [Fact]
         public void OuchKillsAndThePlayerRespawnsAtTheLastCheckpoint()
         {
             GameObject player = Player();

@@ -22,8 +22,9 @@ namespace Game {
             get => _onClick;
             set {
                 _onClick = value;
-                // Appended after the handler on every set, so assigning OnClick again replaces the
-                // old handler and still keeps the sound.
+                // Taken out and appended after the handler on every set, so assigning OnClick again
+                // replaces the old handler and adding to it with += still plays one sound.
+                _onClick -= PlaySound;
                 _onClick += PlaySound;
             }
         }

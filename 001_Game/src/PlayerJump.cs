@@ -177,6 +177,7 @@ namespace Game
                     
 
                 lastGroundCollision = obj;
+                extraJumpsPerformed = 0;
             }
                 
 

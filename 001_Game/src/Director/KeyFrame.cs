@@ -11,6 +11,7 @@ namespace Game.Director
         protected DirectorBehaviour director { get; private set; }
 
         private bool waitingToEnd;
+        private bool ended;
         private float endTime;
         private float timeToWait;
 
@@ -89,6 +90,12 @@ namespace Game.Director
 
         private void EndKeyframeImmediately()
         {
+            // A keyframe that already ended during its start in skip mode does not end again.
+            if (ended)
+            {
+                return;
+            }
+            ended = true;
             waitingToEnd = false;
             OnKeyframeEnd();
             // Call this last, because the director starts the next keyframe from inside this call.
