@@ -38,7 +38,7 @@ namespace Game {
         private static Scene victoryScene;
 
         private static CustomUIButton buttonToggleMusic;
-        private static CustomUIButton buttonToogleSoundEffect;
+        private static CustomUIButton buttonToggleSoundEffect;
         private static CustomUIButton buttonBack;
 
         private static bool playingMusic = true;
@@ -73,7 +73,7 @@ namespace Game {
                 UpdateMusicVolume();
             };
 
-            buttonToogleSoundEffect = new CustomUIButton() {
+            buttonToggleSoundEffect = new CustomUIButton() {
                     Text = "",
                     ImageName = "Sprites/UI/button_sound_on",
                     
@@ -81,7 +81,7 @@ namespace Game {
                     LocalPosition = new Vector2(-95,-5),
                     Size = new Vector2(80,80)
                 };
-            buttonToogleSoundEffect.OnClick = () => {
+            buttonToggleSoundEffect.OnClick = () => {
                 playingSoundEffects = !playingSoundEffects;
                 UpdateSoundEffectsVolume();
             };
@@ -108,7 +108,7 @@ namespace Game {
                 mainMenu = new MainMenu();
 
                 mainMenu.AddUIElement(buttonToggleMusic);
-                mainMenu.AddUIElement(buttonToogleSoundEffect);
+                mainMenu.AddUIElement(buttonToggleSoundEffect);
             }
 
             GameWorld.I.SetActiveScene(mainMenu);
@@ -156,7 +156,7 @@ namespace Game {
 
             // UI For all levels.
             levels[levelIndex].AddUIElement(buttonToggleMusic);
-            levels[levelIndex].AddUIElement(buttonToogleSoundEffect);
+            levels[levelIndex].AddUIElement(buttonToggleSoundEffect);
             levels[levelIndex].AddUIElement(buttonBack);
             
             GameWorld.I.SetActiveScene(levels[levelIndex]);
@@ -195,12 +195,12 @@ namespace Game {
 
         private static void UpdateSoundEffectsVolume() {
             if(playingSoundEffects) {
-                buttonToogleSoundEffect.ImageName = "Sprites/UI/button_sound_on";
+                buttonToggleSoundEffect.ImageName = "Sprites/UI/button_sound_on";
                 // Sound effects are muted globally; the music toggle is handled separately through
                 // Jukebox.
                 AudioSource.GlobalMute = false;
             } else {
-                buttonToogleSoundEffect.ImageName = "Sprites/UI/button_sound_off";
+                buttonToggleSoundEffect.ImageName = "Sprites/UI/button_sound_off";
                 AudioSource.GlobalMute = true;
             }
         }

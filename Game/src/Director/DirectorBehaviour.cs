@@ -36,13 +36,13 @@ namespace Game
         private bool keyframeEnded;
         private bool endingStarted;
 
-        public static void ShowBackbars()
+        public static void ShowBlackbars()
         {
             I.topBar.Enabled = true;
             I.bottomBar.Enabled = true;
         }
 
-        public static void HideBackbars()
+        public static void HideBlackbars()
         {
             I.topBar.Enabled = false;
             I.bottomBar.Enabled = false;

@@ -18,13 +18,13 @@ namespace Game.Director
         {
             if (value)
             {
-                DirectorBehaviour.ShowBackbars();
+                DirectorBehaviour.ShowBlackbars();
                 // White while the bars show, black without them.
                 SpeedrunTimerBehaviour.SetColor(Color.White);
             }
             else
             {
-                DirectorBehaviour.HideBackbars();
+                DirectorBehaviour.HideBlackbars();
                 SpeedrunTimerBehaviour.SetColor(Color.Black);
             }
             EndKeyframe();
