@@ -1,5 +1,3 @@
-using VikingEngine.UI.Elements;
-
 namespace Game.Director
 {
     class ToggleLevelName : Keyframe
@@ -17,7 +15,7 @@ namespace Game.Director
         /// </summary>
         protected override void OnKeyframeStart()
         {
-            ((UIBase)DirectorBehaviour.I.LevelNameText).Enabled = value;
+            DirectorBehaviour.I.LevelNameText.Enabled = value;
             EndKeyframe();
         }
 

@@ -30,7 +30,7 @@ namespace Game.Scenes {
 
         private void RemakeButtons() {
             // Ten levels over six slots gives two pages.
-            int pageCount = (int)Mathf.Ceiling((float)SceneManager.LevelsInfo.Length / (float)(columnCount * rowCount));
+            int pageCount = (int)Mathf.Ceiling((float)SceneManager.LevelsInfo.Length / (columnCount * rowCount));
 
             // Remove the old buttons
             foreach (UIButton button in buttons) {
@@ -52,8 +52,8 @@ namespace Game.Scenes {
 
                 CustomUIButton button = MakeButton();
 
-                float x = (float)(index % columnCount);
-                float y = Mathf.Floor((float)index / (float)columnCount);
+                float x = index % columnCount;
+                float y = Mathf.Floor((float)index / columnCount);
 
                 float anchorY = -(button.Size.Y * rowCount)/2;
                 // Centers the grid on the anchor; three 80 px rows give y positions -80, 0 and 80.
